@@ -590,7 +590,7 @@ public class PointPlay : MonoBehaviour
 				ballonPosition = replayBallon.transform.localPosition;
 				ballonArea = new Vector4 (ballonPosition.x - 0.15f, ballonPosition.x + 0.15f, ballonPosition.z - 0.15f, ballonPosition.z + 0.15f);
 				if (checkCollision (hit.point, ballonArea)) {
-					Application.LoadLevel ("TimeTrial");
+					Application.LoadLevel ("PointPlay");
 				}
 				ballonPosition = exitBallon.transform.localPosition;
 				ballonArea = new Vector4 (ballonPosition.x - 0.15f, ballonPosition.x + 0.15f, ballonPosition.z - 0.15f, ballonPosition.z + 0.15f);

@@ -604,7 +604,7 @@ public class BawoonBurtst : MonoBehaviour {
 				Vector4 bCoordRePlay = new Vector4(planePositionReplay.x- .15F, planePositionReplay.x + .15F, planePositionReplay.z -.15F, planePositionReplay.z + .15F);
 				
 				if(checkCollision(hit.point, bCoordRePlay)){
-					Application.LoadLevel("TimeTrial");
+					Application.LoadLevel("BawoonBurst");
 				}
 
 				Vector3 planePositionExit = exitBallon.transform.localPosition;

@@ -131,11 +131,11 @@ public class DisplayScore : MonoBehaviour
 				}
 				else if( state == 2 )
 				{
-					Application.LoadLevel("PointPlay");
+					Application.LoadLevel("ComboBreaker");
 				}
 				else if( state == 3 )
 				{
-					Application.LoadLevel("ComboBreaker");
+					Application.LoadLevel("PointPlay");
 				}
 			}
 			else if(timeOnScreen > 2)

@@ -2,6 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class BackPlan : MonoBehaviour {
+	public GameObject other;
 	public void Start ()
 	{
 		// Screen size plane.

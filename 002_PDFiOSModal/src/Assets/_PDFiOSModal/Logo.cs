@@ -2,6 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class Logo : MonoBehaviour {
+	public GameObject other;
 	
 	public void Start ()
 	{

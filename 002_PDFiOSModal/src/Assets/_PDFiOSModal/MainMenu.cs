@@ -3,6 +3,21 @@ using System;
 
 [System.Serializable]
 public partial class MainMenu : MonoBehaviour {
+	public GameObject BackGround;
+	public GameObject Logo;
+	System.Collections.Generic.List<GameObject> ballons;
+	int dir;
+	float curTime;
+	static bool start;
+	AudioClip popSound;
+	AudioSource PopAudioSource;
+	bool effect;
+	GameObject musicIcon;
+	Rect PlayArea, Score, Unlocks, Extras, ExitArea, music;
+	Rect BawoonBurst, TimeTrial, PointPlay, ComboBreaker;
+	int state;
+	int game;
+	float timeOnScreen;
 	public MainMenu()
 	{
 		ballons = new System.Collections.Generic.List<GameObject>();

@@ -656,7 +656,7 @@ public class ComboBreaker : MonoBehaviour
                  plane = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
                 if (checkCollision(hit.point, plane))
                 {
-                    Application.LoadLevel("TimeTrial");
+                    Application.LoadLevel("ComboBreaker");
                 }
                 pos = exitBallon.transform.localPosition;
                 plane = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
