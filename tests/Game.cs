@@ -13,6 +13,7 @@ static class Game
 {
 	public static StringWriter output;
 	public static string colour;
+	public static string[] before;
 
 	// As a new run of the program: no objects, empty prefs, the game's once-a-run flags as at a start.
 	public static void Fresh()
@@ -126,14 +127,22 @@ static class Game
 		return Shown().Where(go => go.transform.localScale.x == 0.03f && Material(go).Contains("Ballons/")).ToList();
 	}
 
-	// Waits for a balloon that matches, well inside the screen and clear of the others, and taps it.
+	// Waits for a balloon that matches, well inside the screen and clear of the others, and taps it; the top texts
+	// just before are kept. Taps again if the colour changed as it tapped; null if the mode ended first.
 	public static string Pop(Func<string, bool> matches, float seconds = 60)
 	{
+		string scene = Scene;
 		GameObject target = null;
-		Until(() => Big() == null && (target = Balloons().FirstOrDefault(b => matches(Material(b)) && Clear(b))) != null, seconds);
+		Until(() => Scene != scene || Big() == null && (target = Balloons().FirstOrDefault(b => matches(Material(b)) && Clear(b))) != null, seconds);
+		if (Scene != scene)
+			return null;
 		string popped = Material(target);
+		before = Top();
 		ClickOn(target);
-		return popped;
+		if (Big() == null)
+			return popped;
+		Until(() => Big() == null);
+		return Pop(matches, seconds);
 	}
 
 	public static string PopRight()

@@ -14,7 +14,10 @@ public class ModeTests
 		Game.PopRight();
 		Assert.Equal(new[] { "199", "2X" }, Game.Top().Skip(1));
 		for (int i = 0; i < 400 && Game.Scene == "BawoonBurst"; ++i)
-			Game.PopRight();
+			if (i % 20 == 19)
+				Game.PopWrong();
+			else
+				Game.PopRight();
 		Game.Step();
 		Assert.Equal("ScoreScreen", Game.Scene);
 		Assert.Equal(1, PlayerPrefs.GetInt("BB"));
