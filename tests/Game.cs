@@ -102,7 +102,7 @@ static class Game
 			colour = Material(big);
 	}
 
-	static GameObject Big()
+	public static GameObject Big()
 	{
 		return Shown().Find(go => go.transform.localScale.x == 0.1f);
 	}
