@@ -193,5 +193,5 @@ namespace UnityEngine
 
 	public enum TextAlignment { Left, Center, Right }
 
-	public enum AudioRolloffMode { Logarithmic, Linear }
+	public enum AudioRolloffMode { Linear }
 }
