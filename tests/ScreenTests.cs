@@ -74,6 +74,14 @@ public class ScreenTests
 		Assert.Single(Game.Shown("ComboBreaker"));
 		Game.ClickAt(-1.6f, -0.9f);
 		Assert.Equal("TitleScreen", Game.Scene);
+		// A Bawoon Burst score below -5000 shows once, in its place.
+		PlayerPrefs.SetInt("BB", 2);
+		PlayerPrefs.SetInt("BB0", -19525);
+		PlayerPrefs.SetInt("BB1", 300);
+		Game.Step();
+		Game.ClickAt(0, 0);
+		Game.Step();
+		Assert.Equal(Rows(300, -19525), Game.Texts());
 	}
 
 	[Fact]

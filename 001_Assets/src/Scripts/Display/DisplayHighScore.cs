@@ -120,7 +120,7 @@ public class DisplayHighScore : MonoBehaviour
 		{
 			if(temp.Count > 0)
 			{
-				int high = -5000;
+				int high = int.MinValue;
 				foreach(int value in temp)
 				{
 					if(high < value)
