@@ -21,7 +21,7 @@ public class ModeTests
 		Game.Step();
 		int score = Number(Game.Top()[0]);
 		Player.Wait(1);
-		Assert.Equal(score - 90, Number(Game.Top()[0]));
+		Assert.Equal(score - 100, Number(Game.Top()[0]));
 		Game.PopRight();
 		Assert.Equal(new[] { "199", "2X" }, Game.Top().Skip(1));
 		Game.PopWrong();
@@ -181,6 +181,7 @@ public class ModeTests
 		Game.Announced();
 		Game.PopRight();
 		GameObject effect = Assert.Single(Game.Shown("Effect"));
+		Assert.Equal(1, (effect.transform.rotation * new Vector3(0, 0, 1)).y, 3);
 		string spec = Game.Pop(m => m.StartsWith("SpecialBallons/spec") && Game.Balloons().Count(b => OfColour(b, m)) > 1, 120);
 		Assert.DoesNotContain(Game.Balloons(), b => OfColour(b, spec) && b.transform.position.z > -1.19f);
 		Assert.Equal(2, Game.Shown("Effect").Count);

@@ -169,5 +169,6 @@ public class TitleTests
 		Game.ClickOn(balloon);
 		Assert.Equal(0, Game.Count("sound: pop"));
 		Assert.Equal(effects, Game.Shown("Effect").Count);
+		Assert.All(Game.Shown("Effect"), e => Assert.Equal(1, (e.transform.rotation * new Vector3(0, 0, 1)).y, 3));
 	}
 }

@@ -470,7 +470,7 @@ public class PointPlay : MonoBehaviour
 				scoreValue = maxMultiValue;
 				if(effect){
 					var go = Resources.Load("Effect");
-					Instantiate(go, ballonPostion, Quaternion.EulerAngles(new Vector3(270,0,0)));
+					Instantiate(go, ballonPostion, Quaternion.Euler(new Vector3(270,0,0)));
 				}
 			}
 		}

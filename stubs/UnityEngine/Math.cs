@@ -105,26 +105,18 @@ namespace UnityEngine
 
 		public static Quaternion Euler(float x, float y, float z)
 		{
-			return EulerAngles(x * Mathf.Deg2Rad, y * Mathf.Deg2Rad, z * Mathf.Deg2Rad);
-		}
-
-		public static Quaternion Euler(Vector3 euler)
-		{
-			return Euler(euler.x, euler.y, euler.z);
-		}
-
-		// Unity 4's older form, in radians.
-		public static Quaternion EulerAngles(float x, float y, float z)
-		{
+			x *= Mathf.Deg2Rad;
+			y *= Mathf.Deg2Rad;
+			z *= Mathf.Deg2Rad;
 			Quaternion qx = new Quaternion((float)Math.Sin(x / 2), 0, 0, (float)Math.Cos(x / 2));
 			Quaternion qy = new Quaternion(0, (float)Math.Sin(y / 2), 0, (float)Math.Cos(y / 2));
 			Quaternion qz = new Quaternion(0, 0, (float)Math.Sin(z / 2), (float)Math.Cos(z / 2));
 			return qy * qx * qz;
 		}
 
-		public static Quaternion EulerAngles(Vector3 euler)
+		public static Quaternion Euler(Vector3 euler)
 		{
-			return EulerAngles(euler.x, euler.y, euler.z);
+			return Euler(euler.x, euler.y, euler.z);
 		}
 
 		// In degrees from 0 to 360.

@@ -44,6 +44,7 @@ public class BawoonBurtst : MonoBehaviour {
 	int numBallons= 200;
 	string score = "20000";
 	int scoreValue = 20000;
+	float drain;
 	string multi  = "1X";
 	int multiValue = 1;
 	System.TimeSpan countDown = new System.TimeSpan(0, 0, 0, 0, 500);
@@ -189,7 +190,9 @@ public class BawoonBurtst : MonoBehaviour {
 
 		if(state == gameSate.running){
 			timevalue -= System.TimeSpan.FromSeconds(Time.deltaTime);
-			scoreValue -= (int) (Time.deltaTime * 100);
+			drain += Time.deltaTime * 100;
+			scoreValue -= (int) drain;
+			drain -= (int) drain;
 
 			//check if time is a zero
 			if(numBallons <= 0){
@@ -472,7 +475,7 @@ public class BawoonBurtst : MonoBehaviour {
 
 				if(effect){
 					Object effect = Resources.Load("Effect");
-					Instantiate(effect, planePosition, Quaternion.EulerAngles(270, 0, 0));
+					Instantiate(effect, planePosition, Quaternion.Euler(270, 0, 0));
 				}
 			}
 		}

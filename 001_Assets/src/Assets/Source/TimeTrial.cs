@@ -408,7 +408,7 @@ public class TimeTrial : MonoBehaviour {
 				}
 				if(effect){
 					var pat1 = Resources.Load("Effect");
-					Instantiate(pat1,tempPos,Quaternion.EulerAngles(270,0,0));//spawns fireworks
+					Instantiate(pat1,tempPos,Quaternion.Euler(270,0,0));//spawns fireworks
 				}
 				
 			}

@@ -324,7 +324,7 @@ public partial class MainMenu : MonoBehaviour {
 					if(ballons[i].renderer.enabled == true && ballons[i].renderer.active == true && effect)
 					{
 						UnityEngine.Object testObject = Resources.Load("Effect");
-						Instantiate(testObject, loc, Quaternion.EulerAngles(270,0,0));
+						Instantiate(testObject, loc, Quaternion.Euler(270,0,0));
 					}
 					if(PlayerPrefs.HasKey("Music") && PlayerPrefs.GetInt("Music") == 1)
 						PopAudioSource.Play();

@@ -524,7 +524,7 @@ public class ComboBreaker : MonoBehaviour
                 if (effect)
                 {
                     UnityEngine.Object fish = Resources.Load("Effect");
-                    Instantiate(fish, pos, Quaternion.EulerAngles(270f, 0, 0));
+                    Instantiate(fish, pos, Quaternion.Euler(270f, 0, 0));
                 }
             }
         }
