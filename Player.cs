@@ -99,7 +99,7 @@ public static class Player
 			Add<MusicPlayer>();
 		}
 		else if (scene == "BawoonBurst")
-			Add<BawoonBurtst>().plane = Plane("Background", null);
+			Add<BawoonBurst>().plane = Plane("Background", null);
 		else if (scene == "TimeTrial")
 			Add<TimeTrial>().plane = Plane("Background", null);
 		else if (scene == "ComboBreaker")

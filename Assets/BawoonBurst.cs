@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class BawoonBurtst : MonoBehaviour {
+public class BawoonBurst : MonoBehaviour {
 	
 	public GameObject plane;
 
