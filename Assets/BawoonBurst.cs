@@ -28,13 +28,13 @@ public class BawoonBurst : MonoBehaviour {
 	GameObject bigBallon;
 	GameObject resumeBallon, replayBallon, exitBallon;
 
-	int totalBallonsPooped;
+	int totalBallonsPopped;
 
 	bool effect, special;
 	GameObject rainbow, frost;
 
-	enum gameSate{running, newColor, pause};
-	gameSate state = gameSate.newColor;
+	enum gameState{running, newColor, pause};
+	gameState state = gameState.newColor;
 
 	List<Ballon> Ballons = new List<Ballon>();
 	List<ScoreText> texts = new List<ScoreText>();
@@ -188,7 +188,7 @@ public class BawoonBurst : MonoBehaviour {
 
 		checkExitButton();
 
-		if(state == gameSate.running){
+		if(state == gameState.running){
 			timevalue -= System.TimeSpan.FromSeconds(Time.deltaTime);
 			drain += Time.deltaTime * 100;
 			scoreValue -= (int) drain;
@@ -211,10 +211,10 @@ public class BawoonBurst : MonoBehaviour {
 				}
 
 				if(!PlayerPrefs.HasKey("TotalBal")){
-					PlayerPrefs.SetInt("TotalBal", totalBallonsPooped);
+					PlayerPrefs.SetInt("TotalBal", totalBallonsPopped);
 				}else{
 					int total = PlayerPrefs.GetInt("TotalBal");
-					total = total + totalBallonsPooped;
+					total = total + totalBallonsPopped;
 					PlayerPrefs.DeleteKey("TotalBal");
 					PlayerPrefs.SetInt("TotalBal", total);
 				}
@@ -250,7 +250,7 @@ public class BawoonBurst : MonoBehaviour {
 
 			//checkNewColor
 			if(lastNewBallon.TotalSeconds - timevalue.TotalSeconds >= 20){
-				state = gameSate.newColor;
+				state = gameState.newColor;
 				lastNewBallon = timevalue;
 			}
 
@@ -291,7 +291,7 @@ public class BawoonBurst : MonoBehaviour {
 				col.a = ( 1 - ((float) ScoreTime.TotalSeconds / 1));
 				scoreRend.material.color = col;
 			}
-		}else if(state == gameSate.newColor){
+		}else if(state == gameState.newColor){
 
 			 if(bigBallon == null){
 				bigBallon = GameObject.CreatePrimitive(PrimitiveType.Sphere);
@@ -311,7 +311,7 @@ public class BawoonBurst : MonoBehaviour {
 				if(bigBallon.transform.localPosition.z > 1.2F){
 					Destroy(bigBallon);
 					bigBallon = null;
-					state = gameSate.running;
+					state = gameState.running;
 				}
 
 
@@ -426,7 +426,7 @@ public class BawoonBurst : MonoBehaviour {
 					multiValue = multiValue + 1;
 					textNum = multiValue;
 					numBallons --;
-					totalBallonsPooped ++;
+					totalBallonsPopped ++;
 					
 					
 					setupText(textNum.ToString(), planePosition, textNum > 0);
@@ -439,7 +439,7 @@ public class BawoonBurst : MonoBehaviour {
 						multiValue = multiValue + 1;
 						textNum = multiValue;
 						numBallons --;
-						totalBallonsPooped ++;
+						totalBallonsPopped ++;
 					}else{
 						multiValue = 1;
 					}
@@ -455,7 +455,7 @@ public class BawoonBurst : MonoBehaviour {
 								multiValue = multiValue + 1;
 								textNum = multiValue;
 								numBallons --;
-								totalBallonsPooped ++;
+								totalBallonsPopped ++;
 							}else{
 								
 								multiValue = 1;
@@ -481,7 +481,7 @@ public class BawoonBurst : MonoBehaviour {
 		}
 	}
 
-	void setupText(string text, Vector3 postion, bool good){
+	void setupText(string text, Vector3 position, bool good){
 		//setup txt
 		GameObject bgTimer = new GameObject();
 		TextMesh scoreMesh = bgTimer.AddComponent("TextMesh") as TextMesh;
@@ -493,7 +493,7 @@ public class BawoonBurst : MonoBehaviour {
 		if(multiValue >= 10){
 			offSet = new Vector3(0.1F, 0, 0);
 		}
-		scoreMesh.transform.position = postion - offSet;
+		scoreMesh.transform.position = position - offSet;
 		scoreMesh.transform.Rotate(new Vector3(90, 0, 0));
 		scoreMesh.transform.localScale = new Vector3(0.02F, 0.02F, 0.02F);
 		scoreMash.material = font.material;
@@ -586,17 +586,17 @@ public class BawoonBurst : MonoBehaviour {
 			RaycastHit hit;
 			Physics.Raycast(ray, out hit);
 			
-			if(state == gameSate.pause){
+			if(state == gameState.pause){
 				Vector3 planePositionReume = resumeBallon.transform.localPosition;
 				Vector4 bCoordRezume = new Vector4(planePositionReume.x- .15F, planePositionReume.x + .15F, planePositionReume.z -.15F, planePositionReume.z + .15F);
 				//resume buttons
 				if(checkCollision(hit.point, bCoordRezume)){
 					if(wasNewColor){
 						wasNewColor = false;
-						state = gameSate.newColor;
+						state = gameState.newColor;
 					}
 					else
-						state = gameSate.running;
+						state = gameState.running;
 					
 					resumeBallon.renderer.enabled = false;
 					replayBallon.renderer.enabled = false;
@@ -622,10 +622,10 @@ public class BawoonBurst : MonoBehaviour {
 				Vector4 exitCoords = new Vector4(exit.xMin, exit.xMax, exit.yMin, exit.yMax);
 				
 				if(checkCollision(hit.point, exitCoords)){
-					if(state == gameSate.newColor){
+					if(state == gameState.newColor){
 						wasNewColor = true;
 					}
-					state = gameSate.pause;
+					state = gameState.pause;
 					resumeBallon.renderer.enabled = true;
 					replayBallon.renderer.enabled = true;
 					exitBallon.renderer.enabled = true;

@@ -54,7 +54,7 @@ public class PointPlay : MonoBehaviour
 	GameObject resumeBallon;
 	GameObject replayBallon;
 	GameObject exitBallon;
-	private int totalBallonsPooped = 0;
+	private int totalBallonsPopped = 0;
 	private int maxMultiValue = 1;
 	private bool effect = false;
 	private bool special = false;
@@ -69,9 +69,9 @@ public class PointPlay : MonoBehaviour
 	// colors of ScoreTexts
 	Color[] colors;
 	// state
-	private gameSate state = gameSate.newColor;
+	private gameState state = gameState.newColor;
 	// enum for contigous checks
-	enum gameSate
+	enum gameState
 	{
 		running,
 		newColor,
@@ -216,7 +216,7 @@ public class PointPlay : MonoBehaviour
 		
 		checkExitButton ();
 		
-		if (state == gameSate.running) {
+		if (state == gameState.running) {
 			// update time and check for end game
 			timevalue -= System.TimeSpan.FromSeconds (Time.deltaTime);
 			if (timevalue.TotalSeconds <= 0) {
@@ -235,10 +235,10 @@ public class PointPlay : MonoBehaviour
 					PlayerPrefs.SetInt("CB"+(temp-1), scoreValue);
 				}
 				if(!PlayerPrefs.HasKey("TotalBal")){
-					PlayerPrefs.SetInt("TotalBal", totalBallonsPooped);
+					PlayerPrefs.SetInt("TotalBal", totalBallonsPopped);
 				}
 				else{
-					int temp = PlayerPrefs.GetInt("TotalBal") + totalBallonsPooped;
+					int temp = PlayerPrefs.GetInt("TotalBal") + totalBallonsPopped;
 					PlayerPrefs.DeleteKey("TotalBal");
 					PlayerPrefs.SetInt("TotalBal",temp);
 				}
@@ -269,7 +269,7 @@ public class PointPlay : MonoBehaviour
 			}
 			// new color mode
 			if (lastNewBallon.TotalSeconds - timevalue.TotalSeconds >= 20.0) {
-				state = gameSate.newColor;
+				state = gameState.newColor;
 				lastNewBallon = timevalue;
 			}
 			Color alpha;
@@ -309,7 +309,7 @@ public class PointPlay : MonoBehaviour
 		
 		}
 		// swap to new color
-		else if (state == gameSate.newColor) {
+		else if (state == gameState.newColor) {
 			if (bigBallon == null) {
 				bigBallon = GameObject.CreatePrimitive (PrimitiveType.Quad);
 				bigBallon.transform.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
@@ -323,7 +323,7 @@ public class PointPlay : MonoBehaviour
 				if (bigBallon.transform.localPosition.z > 1.2) {
 					Destroy (bigBallon);
 					bigBallon = null;
-					state = gameSate.running;
+					state = gameState.running;
 				}
 			}
 		}
@@ -428,14 +428,14 @@ public class PointPlay : MonoBehaviour
 				else if (ballon.color == curColor) { // correct color for once currentColor check
 					i = multiValue;
 					multiValue++;
-					totalBallonsPooped++;
+					totalBallonsPopped++;
 					setupText (i.ToString (), ballonPostion, (i > 0 ? true : false));
 				} 
 				else if(ballon.color >= 10){
 					if(ballon.color %10 == curColor){ // check to see if it is its complimentary color
 						multiValue++;
 						i = multiValue;
-						totalBallonsPooped++;
+						totalBallonsPopped++;
 						setupText (i.ToString (), ballonPostion, (i > 0 ? true : false));
 					}
 					else{
@@ -448,7 +448,7 @@ public class PointPlay : MonoBehaviour
 							if( nBallon.color == curColor || nBallon.color %10 == curColor){
 								multiValue++;
 								i = multiValue;
-								totalBallonsPooped++;
+								totalBallonsPopped++;
 							}
 							else{
 								multiValue = 1; 
@@ -478,7 +478,7 @@ public class PointPlay : MonoBehaviour
 
 
 	/// Setsup ScoreText
-	void setupText (string text, Vector3 postion, bool good)
+	void setupText (string text, Vector3 position, bool good)
 	{
 		GameObject go = new GameObject ();
 		TextMesh scoreText = go.AddComponent ("TextMesh") as TextMesh;
@@ -490,7 +490,7 @@ public class PointPlay : MonoBehaviour
 		if(multiValue >= 10){
 			slide = new Vector3(0.1f,0f,0f);
 		}
-		scoreText.transform.position = postion - slide;
+		scoreText.transform.position = position - slide;
 		scoreText.transform.Rotate (new Vector3 (90f, 0f, 0f));
 		scoreText.transform.localScale = new Vector3 (0.02f, 0.02f, 0.02f);
 		mesh.material = font.material;
@@ -573,15 +573,15 @@ public class PointPlay : MonoBehaviour
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hit;
 			Physics.Raycast (ray, out hit);
-			if (state == gameSate.pause) {
+			if (state == gameState.pause) {
 				Vector3 ballonPosition = resumeBallon.transform.localPosition;
 				Vector4 ballonArea = new Vector4 (ballonPosition.x - 0.15f, ballonPosition.x + 0.15f, ballonPosition.z - 0.15f, ballonPosition.z + 0.15f);
 				if (checkCollision (hit.point, ballonArea)) {
 					if (wasNewColor) {
 						wasNewColor = false;
-						state = gameSate.newColor;
+						state = gameState.newColor;
 					} else {
-						state = gameSate.running;
+						state = gameState.running;
 					}
 					resumeBallon.renderer.enabled = false;
 					replayBallon.renderer.enabled = false;
@@ -600,10 +600,10 @@ public class PointPlay : MonoBehaviour
 			} else{
 				Vector4 exitArea = new Vector4 (exit.xMin, exit.xMax, exit.yMin, exit.yMax);
 				if (checkCollision (hit.point, exitArea)) {
-					if(state == gameSate.newColor){
+					if(state == gameState.newColor){
 						wasNewColor = true;
 					}
-					state = gameSate.pause;
+					state = gameState.pause;
 					resumeBallon.renderer.enabled = true;
 					replayBallon.renderer.enabled = true;
 					exitBallon.renderer.enabled = true;

@@ -43,7 +43,7 @@ public class TimeTrial : MonoBehaviour {
 	private GameObject replayBallon;
 	private GameObject exitBallon;
 
-	private int totalBallonsPooped;
+	private int totalBallonsPopped;
 	private bool effect;
 	private bool special;
 	private GameObject rainbow;
@@ -51,12 +51,12 @@ public class TimeTrial : MonoBehaviour {
 	private MeshRenderer timeRend;
 	private MeshRenderer scoreRend;
 	private MeshRenderer multiRend;
-	private enum gameSate{
+	private enum gameState{
 		running,
 		newColor,
 		pause
 	};
-	private gameSate state = gameSate.newColor;
+	private gameState state = gameState.newColor;
 	
 	void setupGUI(){
 		GameObject mesh = new GameObject();
@@ -171,7 +171,7 @@ public class TimeTrial : MonoBehaviour {
 
 		checkExitButton(); //checks for exit button press
 
-		if(state == gameSate.running){
+		if(state == gameState.running){
 			timevalue -= TimeSpan.FromSeconds(Time.deltaTime);
 			if(timevalue.TotalSeconds <=0){
 				Debug.LogError(scoreValue);
@@ -188,9 +188,9 @@ public class TimeTrial : MonoBehaviour {
 				}
 				if(!PlayerPrefs.HasKey("TotalBal")) //logs total ballons popped
 				{
-					PlayerPrefs.SetInt("TotalBal", totalBallonsPooped);
+					PlayerPrefs.SetInt("TotalBal", totalBallonsPopped);
 				}else{
-					int x = PlayerPrefs.GetInt("TotalBal") + totalBallonsPooped;
+					int x = PlayerPrefs.GetInt("TotalBal") + totalBallonsPopped;
 					PlayerPrefs.DeleteKey("TotalBal");
 					PlayerPrefs.SetInt("TotalBal", x);
 				}
@@ -219,7 +219,7 @@ public class TimeTrial : MonoBehaviour {
 			}
 
 			if(lastNewBallon.TotalSeconds-timevalue.TotalSeconds >= 20){ //changes ballon color
-				state = gameSate.newColor;
+				state = gameState.newColor;
 				lastNewBallon = timevalue;
 			}
 
@@ -255,7 +255,7 @@ public class TimeTrial : MonoBehaviour {
 				
 			}
 		}
-		else if(state == gameSate.newColor){
+		else if(state == gameState.newColor){
 			if(bigBallon == null){
 				bigBallon = GameObject.CreatePrimitive (PrimitiveType.Plane);
 				bigBallon.transform.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
@@ -270,7 +270,7 @@ public class TimeTrial : MonoBehaviour {
 				if(bigBallon.transform.localPosition.z > 1.2f){
 					Destroy(bigBallon);
 					bigBallon = null;
-					state = gameSate.running;
+					state = gameState.running;
 				}
 			}
 		}
@@ -364,7 +364,7 @@ public class TimeTrial : MonoBehaviour {
 					value = multiValue;
 					scoreValue +=value;
 					multiValue++;
-					totalBallonsPooped++;
+					totalBallonsPopped++;
 					setupText(value.ToString(),tempPos,(value>0));
 				}
 				else if(ballon.color >= 10){ //special ballon
@@ -372,7 +372,7 @@ public class TimeTrial : MonoBehaviour {
 						multiValue++;
 						value = multiValue;
 						scoreValue+= value;
-						totalBallonsPooped++;
+						totalBallonsPopped++;
 					}else{
 						value = -1;
 						scoreValue --;
@@ -386,7 +386,7 @@ public class TimeTrial : MonoBehaviour {
 								multiValue++;
 								value = multiValue;
 								scoreValue+= value;
-								totalBallonsPooped++;
+								totalBallonsPopped++;
 
 							}else{
 								value = -1;
@@ -414,7 +414,7 @@ public class TimeTrial : MonoBehaviour {
 			}
 		}
 	}
-	void setupText(string text, Vector3 postion,bool good){ //for +# text when ballon pop
+	void setupText(string text, Vector3 position,bool good){ //for +# text when ballon pop
 		GameObject mesh = new GameObject();
 		TextMesh m = mesh.AddComponent("TextMesh") as TextMesh;
 		MeshRenderer rend= mesh.AddComponent("MeshRenderer") as MeshRenderer;
@@ -425,7 +425,7 @@ public class TimeTrial : MonoBehaviour {
 		if(multiValue>=10){
 			xOffset = new Vector3(0.1f,0,0);
 		}
-		m.transform.position = postion - xOffset;
+		m.transform.position = position - xOffset;
 		m.transform.Rotate(new Vector3(90,0.0f,0.0f));
 		m.transform.localScale = new Vector3(0.02f,0.02f,0.02f);
 		rend.material = font.material;		
@@ -499,16 +499,16 @@ public class TimeTrial : MonoBehaviour {
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			Physics.Raycast(ray, out hit);
-			if(state == gameSate.pause){
+			if(state == gameState.pause){
 				Vector3 tempPos = resumeBallon.transform.localPosition;
 				Vector4 tempRect = new Vector4(tempPos.x-0.15f,tempPos.x+0.15f,tempPos.z-0.15f , tempPos.z+0.15f);
 				if(checkCollision(hit.point,tempRect)){
 					if(wasNewColor){
 						wasNewColor = false;
-						state = gameSate.newColor;
+						state = gameState.newColor;
 					}
 					else{
-						state = gameSate.running;
+						state = gameState.running;
 					}
 					resumeBallon.renderer.enabled = false;
 					replayBallon.renderer.enabled = false;
@@ -530,10 +530,10 @@ public class TimeTrial : MonoBehaviour {
 				Vector4 tempRect = new Vector4(exit.xMin,exit.xMax,exit.yMin , exit.yMax);
 				if(checkCollision(hit.point,tempRect)){
 					//We're pausing the game now so that we don't have to track any of the balloons.
-					if(state == gameSate.newColor){
+					if(state == gameState.newColor){
 						wasNewColor = true;
 					}
-					state = gameSate.pause;
+					state = gameState.pause;
 					resumeBallon.renderer.enabled = true;
 					replayBallon.renderer.enabled = true;
 					exitBallon.renderer.enabled = true;

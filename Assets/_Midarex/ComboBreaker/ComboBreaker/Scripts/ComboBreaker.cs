@@ -37,7 +37,7 @@ public class ComboBreaker : MonoBehaviour
     private float height; // For Bounding plane
     private Rect exit ; // button to pause the game
 
-    private int totalBallonsPooped; //Holds number of ballons popped this game
+    private int totalBallonsPopped; //Holds number of ballons popped this game
 
     private int curColor;//current color of ballon that has too be popped ScoreCounter
     private bool wasNewColor;
@@ -62,7 +62,7 @@ public class ComboBreaker : MonoBehaviour
 
     //Check if ballon pops effect is on
     private bool effect;
-    private enum gameSate// For pausing game and switching color
+    private enum gameState// For pausing game and switching color
     {
         running, 
         newColor,
@@ -73,7 +73,7 @@ public class ComboBreaker : MonoBehaviour
     private bool special;
 
     //States for game
-    private gameSate state = gameSate.newColor;
+    private gameState state = gameState.newColor;
 
     //Var for Power ups
     private GameObject rainbow;
@@ -217,7 +217,7 @@ public class ComboBreaker : MonoBehaviour
     {
         checkExitButton();
 		//if game is running run normaly
-		if(state == gameSate.running)
+		if(state == gameState.running)
 		{
 			timevalue -= System.TimeSpan.FromSeconds(Time.deltaTime);
 			if (comboValue > 2)// if player pops three wrong ballons end game and save score
@@ -241,11 +241,11 @@ public class ComboBreaker : MonoBehaviour
                 //Set Total number of ballons popped
                 if (!PlayerPrefs.HasKey("TotalBal"))
                 {
-                    PlayerPrefs.SetInt("TotalBal", totalBallonsPooped);
+                    PlayerPrefs.SetInt("TotalBal", totalBallonsPopped);
                 }
                 else
                 {
-                    int totalBal = PlayerPrefs.GetInt("TotalBal") + totalBallonsPooped;
+                    int totalBal = PlayerPrefs.GetInt("TotalBal") + totalBallonsPopped;
                     PlayerPrefs.DeleteKey("TotalBal");
                     PlayerPrefs.SetInt("TotalBal", totalBal);
                 }
@@ -281,7 +281,7 @@ public class ComboBreaker : MonoBehaviour
 
             if (lastNewBallon.TotalSeconds - timevalue.TotalSeconds >= 20)
             {
-                state = gameSate.newColor;
+                state = gameState.newColor;
                 lastNewBallon = timevalue;
             }
 
@@ -327,7 +327,7 @@ public class ComboBreaker : MonoBehaviour
 			}
 
         }
-        else if (state == gameSate.newColor)// If game is in NewColor state spawn lerpping ballon with newColor 
+        else if (state == gameState.newColor)// If game is in NewColor state spawn lerpping ballon with newColor 
         {
             if (bigBallon == null)
             {
@@ -346,7 +346,7 @@ public class ComboBreaker : MonoBehaviour
                 {
                     Destroy(bigBallon);
                     bigBallon = null;
-                    state = gameSate.running;
+                    state = gameState.running;
                 }
             }
         }
@@ -463,7 +463,7 @@ public class ComboBreaker : MonoBehaviour
                     score = multiValue / 5 + 1;
                     scoreValue += score;
                     multiValue += 1;
-                    totalBallonsPooped++;
+                    totalBallonsPopped++;
                     setupText(score.ToString(), pos, score > 0);
                 }
                 else if (ballon.color >= 10)//if Ballon is special
@@ -473,7 +473,7 @@ public class ComboBreaker : MonoBehaviour
                         multiValue += 1;
                         score = multiValue / 5 + 1;
                         scoreValue += score;
-                        totalBallonsPooped++;
+                        totalBallonsPopped++;
                         setupText(score.ToString(), pos, score > 0);
                     }
                     else
@@ -496,7 +496,7 @@ public class ComboBreaker : MonoBehaviour
                                 multiValue += 1;
                                 score = multiValue / 5 + 1;
                                 scoreValue += score;
-                                totalBallonsPooped++;
+                                totalBallonsPopped++;
                             }
                             else
                             {
@@ -529,7 +529,7 @@ public class ComboBreaker : MonoBehaviour
             }
         }
     }
-    private void setupText(string text, Vector3 postion, bool good)
+    private void setupText(string text, Vector3 position, bool good)
     {
         GameObject go = new GameObject();
         
@@ -544,7 +544,7 @@ public class ComboBreaker : MonoBehaviour
         {
             trans = new Vector3(0.1f, 0, 0);
         }
-        tm.transform.position = postion - trans;
+        tm.transform.position = position - trans;
         tm.transform.Rotate(new Vector3(90, 00, 0));
         tm.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
         rend.material = font.material;// used to set Color at runtime
@@ -633,7 +633,7 @@ public class ComboBreaker : MonoBehaviour
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
             Physics.Raycast(ray, out hit);
-            if(state == gameSate.pause)
+            if(state == gameState.pause)
             {
                 Vector3 pos = resumeBallon.transform.localPosition;
                 Vector4 plane = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
@@ -642,11 +642,11 @@ public class ComboBreaker : MonoBehaviour
                     if (wasNewColor)
                     {
                         wasNewColor = false;
-                        state = gameSate.newColor;
+                        state = gameState.newColor;
                     }
                     else
                     {
-                        state = gameSate.running;
+                        state = gameState.running;
                     }
                     resumeBallon.renderer.enabled = false;
                     replayBallon.renderer.enabled = false;
@@ -670,11 +670,11 @@ public class ComboBreaker : MonoBehaviour
                 Vector4 plane = new Vector4(exit.xMin, exit.xMax, exit.yMin, exit.yMax);
                 if (checkCollision(hit.point, plane))
                 {
-                    if(state == gameSate.newColor)
+                    if(state == gameState.newColor)
                     {
                         wasNewColor = true;
                     }
-                    state = gameSate.pause;
+                    state = gameState.pause;
                     resumeBallon.renderer.enabled = true;
                     replayBallon.renderer.enabled = true;
                     exitBallon.renderer.enabled = true;
