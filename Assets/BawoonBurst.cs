@@ -52,9 +52,9 @@ public class BawoonBurst : MonoBehaviour {
 
 	void setupGUI(){
 
-		GameObject bgTimer = new GameObject();
-		curTime = bgTimer.AddComponent("TextMesh") as TextMesh;
-		timeRend = bgTimer.AddComponent("MeshRenderer") as MeshRenderer;
+		GameObject timeObject = new GameObject();
+		curTime = timeObject.AddComponent("TextMesh") as TextMesh;
+		timeRend = timeObject.AddComponent("MeshRenderer") as MeshRenderer;
 		curTime.text = time;
 		curTime.font = font;
 		curTime.alignment = TextAlignment.Center;
@@ -65,9 +65,9 @@ public class BawoonBurst : MonoBehaviour {
 		timeRend.material.color = new Color(255, 0, 0, 255);
 
 
-		GameObject bgTimer2 = new GameObject();
-		curScore = bgTimer2.AddComponent("TextMesh") as TextMesh;
-		scoreRend = bgTimer2.AddComponent("MeshRenderer") as MeshRenderer;
+		GameObject scoreObject = new GameObject();
+		curScore = scoreObject.AddComponent("TextMesh") as TextMesh;
+		scoreRend = scoreObject.AddComponent("MeshRenderer") as MeshRenderer;
 		curScore.text = score;
 		curScore.font = font;
 		curScore.alignment = TextAlignment.Left;
@@ -77,9 +77,9 @@ public class BawoonBurst : MonoBehaviour {
 		scoreRend.material = font.material;
 
 
-		GameObject bgTimer3 = new GameObject();
-		curMulti = bgTimer3.AddComponent("TextMesh") as TextMesh;
-		multiRend = bgTimer3.AddComponent("MeshRenderer") as MeshRenderer;
+		GameObject multiObject = new GameObject();
+		curMulti = multiObject.AddComponent("TextMesh") as TextMesh;
+		multiRend = multiObject.AddComponent("MeshRenderer") as MeshRenderer;
 		curMulti.text = multi;
 		curMulti.font = font;
 		curMulti.alignment = TextAlignment.Right;
@@ -107,12 +107,12 @@ public class BawoonBurst : MonoBehaviour {
 	void Start () {
 
 		if (PlayerPrefs.HasKey("Background")) {
-			int splash = PlayerPrefs.GetInt("Background");
-			if (splash == 1) {
+			int backGround = PlayerPrefs.GetInt("Background");
+			if (backGround == 1) {
 				plane.renderer.material = Instantiate(Resources.Load("BackGround1")) as Material;
-			} else if (splash == 2) {
+			} else if (backGround == 2) {
 				plane.renderer.material = Instantiate(Resources.Load("BackNight")) as Material;
-			} else if (splash == 3) {
+			} else if (backGround == 3) {
 				plane.renderer.material = Instantiate(Resources.Load("BackSun")) as Material;
 			}
 		}
@@ -147,18 +147,18 @@ public class BawoonBurst : MonoBehaviour {
 		rainbow.transform.localPosition = new Vector3(0, -1.0f, 0);
 		rainbow.transform.localEulerAngles = new Vector3(0, 0, 0);
 		rainbow.transform.localScale = new Vector3( (width)/10,1,(height)/10);
-		Color rainbowCol = rainbow.renderer.material.color;
-		rainbowCol.a = 0.0f;
-		rainbow.renderer.material.color = rainbowCol;
+		Color col = rainbow.renderer.material.color;
+		col.a = 0.0f;
+		rainbow.renderer.material.color = col;
 
 		frost.renderer.material = Instantiate(Resources.Load("Frost")) as Material;
 
 		frost.transform.localPosition = new Vector3(0, -1.0f, 0);
 		frost.transform.localEulerAngles = new Vector3(0, 0, 0);
 		frost.transform.localScale = new Vector3( (width)/10,1,(height)/10);
-		rainbowCol = frost.renderer.material.color;
-		rainbowCol.a = 0.0f;
-		frost.renderer.material.color = rainbowCol;
+		col = frost.renderer.material.color;
+		col.a = 0.0f;
+		frost.renderer.material.color = col;
 
 
 		if (PlayerPrefs.HasKey ("Fireworks")) {
@@ -271,18 +271,18 @@ public class BawoonBurst : MonoBehaviour {
 				Rainbow = false;
 			}else{
 				RainbowTime -= System.TimeSpan.FromSeconds(Time.deltaTime);
-				Color curColr = rainbow.renderer.material.color;
-				curColr.a = (float) RainbowTime.TotalSeconds / 5;
-				rainbow.renderer.material.color = curColr;
+				Color col = rainbow.renderer.material.color;
+				col.a = (float) RainbowTime.TotalSeconds / 5;
+				rainbow.renderer.material.color = col;
 			}
 
 			//if multi goes away
 			if(MultiTime.TotalMilliseconds > 0){
 				MultiTime -= System.TimeSpan.FromSeconds(Time.deltaTime);
 
-				Color col = multiRend.renderer.material.color;
+				Color col = multiRend.material.color;
 				col.a = ( 1- ((float) MultiTime.TotalSeconds / 1));
-				multiRend.renderer.material.color = col;
+				multiRend.material.color = col;
 			}
 
 			if(ScoreTime.TotalMilliseconds > 0){
@@ -301,7 +301,7 @@ public class BawoonBurst : MonoBehaviour {
 				curColor = Random.Range(0, 6);
 				bigBallon.renderer.material = Instantiate(mats[curColor]) as Material;
 				scoreRend.material.color = colors[curColor];
-				multiRend.renderer.material.color = colors[curColor];
+				multiRend.material.color = colors[curColor];
 
 
 			}else{
@@ -342,8 +342,8 @@ public class BawoonBurst : MonoBehaviour {
 
 		//rotate
 		//rotates the ballons
-		Vector3 thetime = Random.rotation.eulerAngles * Time.deltaTime * .25F;
-		ballon.plane.transform.Rotate(new Vector3(0, thetime.y * ballon.dir, 0)); 
+		Vector3 rot = Random.rotation.eulerAngles * Time.deltaTime * .25F;
+		ballon.plane.transform.Rotate(new Vector3(0, rot.y * ballon.dir, 0)); 
 		
 		//clamps them within a certain location
 		if(ballon.plane.transform.rotation.eulerAngles.y > 25 && ballon.plane.transform.rotation.eulerAngles.y < 180){
@@ -406,12 +406,12 @@ public class BawoonBurst : MonoBehaviour {
 				}//randon ballon
 				else if (ballon.color == 8){
 
-					int randonNum = Random.Range(0, 3);
-					if(randonNum == 0)
+					int randNum = Random.Range(0, 3);
+					if(randNum == 0)
 						multiValue = multiValue + 2;
-					else if (randonNum == 1)
+					else if (randNum == 1)
 						multiValue = multiValue + 5;
-					else if (randonNum == 2)
+					else if (randNum == 2)
 						multiValue = multiValue + 10;
 
 					MultiTime = new System.TimeSpan(0, 0, 0,1);
@@ -474,8 +474,7 @@ public class BawoonBurst : MonoBehaviour {
 				}
 
 				if(effect){
-					Object effect = Resources.Load("Effect");
-					Instantiate(effect, planePosition, Quaternion.Euler(270, 0, 0));
+					Instantiate(Resources.Load("Effect"), planePosition, Quaternion.Euler(270, 0, 0));
 				}
 			}
 		}
@@ -483,9 +482,9 @@ public class BawoonBurst : MonoBehaviour {
 
 	void setupText(string text, Vector3 position, bool good){
 		//setup txt
-		GameObject bgTimer = new GameObject();
-		TextMesh scoreMesh = bgTimer.AddComponent("TextMesh") as TextMesh;
-		MeshRenderer scoreMash = bgTimer.AddComponent("MeshRenderer") as MeshRenderer;
+		GameObject textObject = new GameObject();
+		TextMesh scoreMesh = textObject.AddComponent("TextMesh") as TextMesh;
+		MeshRenderer rend = textObject.AddComponent("MeshRenderer") as MeshRenderer;
 		scoreMesh.text = text;
 		scoreMesh.font = font;
 		scoreMesh.alignment = TextAlignment.Center;
@@ -496,14 +495,14 @@ public class BawoonBurst : MonoBehaviour {
 		scoreMesh.transform.position = position - offSet;
 		scoreMesh.transform.Rotate(new Vector3(90, 0, 0));
 		scoreMesh.transform.localScale = new Vector3(0.02F, 0.02F, 0.02F);
-		scoreMash.material = font.material;
+		rend.material = font.material;
 		if(!good){
-			scoreMash.material.color = colors[4];
+			rend.material.color = colors[4];
 		}
-		ScoreText ScoreText = new ScoreText(scoreMesh, new System.TimeSpan(0,0,2));
+		ScoreText scoreText = new ScoreText(scoreMesh, new System.TimeSpan(0,0,2));
 		
 		//add txt
-		texts.Add(ScoreText); 
+		texts.Add(scoreText); 
 	}
 
 	void createBallon(){
@@ -511,28 +510,28 @@ public class BawoonBurst : MonoBehaviour {
 		balloon.transform.localScale = new Vector3(.03F, .03F, .03F);
 		balloon.transform.position = new Vector3((width/2 - 0.1F) - (Random.value * (width-.2F)), .0F, -1.2F);
 
-		int ransNum = 0;
+		int randNum = 0;
 		if(Rainbow){
-			ransNum = curColor;
+			randNum = curColor;
 		}
 		else if(special){
-			ransNum = Random.Range(0, 8);
+			randNum = Random.Range(0, 8);
 			//choose a special ballon
-			if (ransNum >= 6) {
-				ransNum = Random.Range (6, 16);
+			if (randNum >= 6) {
+				randNum = Random.Range (6, 16);
 			}
 		}
 		else{
-			ransNum = Random.Range(0, 7);
-			if (ransNum == 6) {
-				ransNum = Random.Range (6, 10);
+			randNum = Random.Range(0, 7);
+			if (randNum == 6) {
+				randNum = Random.Range (6, 10);
 			}
 		}
 
-		balloon.renderer.material = Instantiate(mats[ransNum]) as Material;
+		balloon.renderer.material = Instantiate(mats[randNum]) as Material;
 
 		//add to list
-		Ballon ballon = new Ballon(balloon,ransNum);
+		Ballon ballon = new Ballon(balloon,randNum);
 		Ballons.Add(ballon);
 
 		System.GC.Collect();
@@ -587,10 +586,10 @@ public class BawoonBurst : MonoBehaviour {
 			Physics.Raycast(ray, out hit);
 			
 			if(state == gameState.pause){
-				Vector3 planePositionReume = resumeBallon.transform.localPosition;
-				Vector4 bCoordRezume = new Vector4(planePositionReume.x- .15F, planePositionReume.x + .15F, planePositionReume.z -.15F, planePositionReume.z + .15F);
+				Vector3 planePositionResume = resumeBallon.transform.localPosition;
+				Vector4 bCoordResume = new Vector4(planePositionResume.x- .15F, planePositionResume.x + .15F, planePositionResume.z -.15F, planePositionResume.z + .15F);
 				//resume buttons
-				if(checkCollision(hit.point, bCoordRezume)){
+				if(checkCollision(hit.point, bCoordResume)){
 					if(wasNewColor){
 						wasNewColor = false;
 						state = gameState.newColor;
