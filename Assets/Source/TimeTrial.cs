@@ -152,17 +152,17 @@ public class TimeTrial : MonoBehaviour {
 		rainbow.transform.localPosition = new Vector3 (0, -1.0f, 0);
 		rainbow.transform.localEulerAngles = new Vector3 (0, 0, 0);
 		rainbow.transform.localScale = new Vector3 (width / 10, 1, height / 10);
-		Color s = rainbow.renderer.material.color;
-		s.a = 0;
-		rainbow.renderer.material.color = s;
+		Color col = rainbow.renderer.material.color;
+		col.a = 0;
+		rainbow.renderer.material.color = col;
 
 		frost.renderer.material = Instantiate (Resources.Load ("Frost")) as Material;
 		frost.transform.localPosition = new Vector3 (0, -1.0f, 0);
 		frost.transform.localEulerAngles = new Vector3 (0, 0, 0);
 		frost.transform.localScale = new Vector3 (width / 10, 1, height / 10);
-		s = frost.renderer.material.color;
-		s.a = 0;
-		frost.renderer.material.color = s;
+		col = frost.renderer.material.color;
+		col.a = 0;
+		frost.renderer.material.color = col;
 		exit = new Rect (width/2.0f -0.2f, -1, 0.2f, 0.2f);
 		setupGUI ();
 		loadMat ();
@@ -228,30 +228,30 @@ public class TimeTrial : MonoBehaviour {
 				Frost = false;
 			}else{
 				FrostTime -= TimeSpan.FromSeconds(Time.deltaTime);
-				Color t = frost.renderer.material.color;
-				t.a = (float) FrostTime.TotalSeconds /10.0f;
-				frost.renderer.material.color = t;
+				Color col = frost.renderer.material.color;
+				col.a = (float) FrostTime.TotalSeconds /10.0f;
+				frost.renderer.material.color = col;
 			}
 			if(RainbowTime.TotalMilliseconds <= 0){
 				Rainbow = false;
 			}else{
 				RainbowTime -= TimeSpan.FromSeconds(Time.deltaTime);
-				Color t = rainbow.renderer.material.color;
-				t.a = (float) RainbowTime.TotalSeconds /5.0f;
-				rainbow.renderer.material.color = t;
+				Color col = rainbow.renderer.material.color;
+				col.a = (float) RainbowTime.TotalSeconds /5.0f;
+				rainbow.renderer.material.color = col;
 			}
 
 			if(MultiTime.TotalMilliseconds > 0){ //multi and score changes
 				MultiTime -= TimeSpan.FromSeconds(Time.deltaTime);
-				Color t = multiRend.material.color;
-				t.a = 1.0f-((float) MultiTime.TotalSeconds/1.0f);
-				multiRend.material.color = t;
+				Color col = multiRend.material.color;
+				col.a = 1.0f-((float) MultiTime.TotalSeconds/1.0f);
+				multiRend.material.color = col;
 			}
 			if(ScoreTime.TotalMilliseconds > 0){
 				ScoreTime -= TimeSpan.FromSeconds(Time.deltaTime);
-				Color t = scoreRend.material.color;
-				t.a = 1.0f-((float) ScoreTime.TotalSeconds/1.0f);
-				scoreRend.material.color = t;
+				Color col = scoreRend.material.color;
+				col.a = 1.0f-((float) ScoreTime.TotalSeconds/1.0f);
+				scoreRend.material.color = col;
 				
 			}
 		}
@@ -293,10 +293,8 @@ public class TimeTrial : MonoBehaviour {
 		}else{
 			ballon.plane.transform.Translate (new Vector3 (0, 0, (0.05f+0.001f*multiValue)*ballon.speed) * Time.deltaTime,Space.World);
 		}
-		Vector3 temp;
-		Quaternion t = UnityEngine.Random.rotation;
-		temp = t.eulerAngles * UnityEngine.Time.deltaTime * 0.25f ;
-		ballon.plane.transform.Rotate(new Vector3(0f,temp.y*ballon.dir,0f));
+		Vector3 rot = UnityEngine.Random.rotation.eulerAngles * Time.deltaTime * 0.25f ;
+		ballon.plane.transform.Rotate(new Vector3(0f,rot.y*ballon.dir,0f));
 		//checks if ballon rotation direction needs to change
 		if(ballon.plane.transform.rotation.eulerAngles.y > 25 && ballon.plane.transform.rotation.eulerAngles.y <180){
 			ballon.plane.transform.rotation = Quaternion.Euler(0,25f,0);
@@ -342,14 +340,14 @@ public class TimeTrial : MonoBehaviour {
 					RainbowTime = new TimeSpan(0,0,0,5);
 				}
 				else if(ballon.color == 8){ //random ballon
-					int t = UnityEngine.Random.Range(0,3);
-					if(t==0){
+					int randNum = UnityEngine.Random.Range(0,3);
+					if(randNum == 0){
 						multiValue +=2;
 					}
-					else if(t == 1){
+					else if(randNum == 1){
 						multiValue +=5;
 					}
-					else if(t == 2){
+					else if(randNum == 2){
 						multiValue +=10;
 					}
 					MultiTime = new TimeSpan(0,0,0,1);
@@ -407,8 +405,7 @@ public class TimeTrial : MonoBehaviour {
 					setupText(value.ToString(),tempPos,(value>0));
 				}
 				if(effect){
-					var pat1 = Resources.Load("Effect");
-					Instantiate(pat1,tempPos,Quaternion.Euler(270,0,0));//spawns fireworks
+					Instantiate(Resources.Load("Effect"),tempPos,Quaternion.Euler(270,0,0));//spawns fireworks
 				}
 				
 			}
@@ -436,27 +433,27 @@ public class TimeTrial : MonoBehaviour {
 		texts.Add(s);
 	}
 	void createBallon(){ //creates new normal ballon or special
-		GameObject Ballon = GameObject.CreatePrimitive (PrimitiveType.Plane);
-		Ballon.transform.localScale = new Vector3 (0.03f, 0.03f, 0.03f);
-		Ballon.transform.position = new Vector3 (width/2.0f-0.1f-UnityEngine.Random.value*(width-0.2f), 0, -1.2f);
-		int t=0;
+		GameObject balloon = GameObject.CreatePrimitive (PrimitiveType.Plane);
+		balloon.transform.localScale = new Vector3 (0.03f, 0.03f, 0.03f);
+		balloon.transform.position = new Vector3 (width/2.0f-0.1f-UnityEngine.Random.value*(width-0.2f), 0, -1.2f);
+		int randNum=0;
 		if(Rainbow){ //only spawns the current color
-			t = curColor;
+			randNum = curColor;
 		}
 		else if(special){
-			t = UnityEngine.Random.Range(0,8); //checks for spec events
-			if(t>=6){
-				t = UnityEngine.Random.Range(6,16);
+			randNum = UnityEngine.Random.Range(0,8); //checks for spec events
+			if(randNum>=6){
+				randNum = UnityEngine.Random.Range(6,16);
 			}
 		}	
 		else{ //no spec events doesn't make special balloon
-			t = UnityEngine.Random.Range(0,7);
-			if(t == 6){
-				t = UnityEngine.Random.Range(6,10);
+			randNum = UnityEngine.Random.Range(0,7);
+			if(randNum == 6){
+				randNum = UnityEngine.Random.Range(6,10);
 			}
 		}
-		Ballon.renderer.material= Instantiate(mats[t]) as Material;
-		global::Ballon b = new global::Ballon(Ballon,t);
+		balloon.renderer.material= Instantiate(mats[randNum]) as Material;
+		Ballon b = new Ballon(balloon,randNum);
 		Ballons.Add(b);
 		GC.Collect();
 	}
