@@ -101,10 +101,10 @@ public class ComboBreaker : MonoBehaviour
         curTime.font = font;
         curTime.alignment = TextAlignment.Center;
         curTime.transform.position = new Vector3(-0.15f, 0.2f, 0.98f);
-        curTime.transform.Rotate(new Vector3(90, 00, 0));
+        curTime.transform.Rotate(new Vector3(90, 0, 0));
         curTime.transform.localScale = new Vector3(0.015f, 0.015f, 0.015f);
         timeRend.material = font.material;
-        timeRend.material.color = new Color(255, 0, 0, 255); ;
+        timeRend.material.color = new Color(255, 0, 0, 255);
 
         //Score
         go = new GameObject();
@@ -114,7 +114,7 @@ public class ComboBreaker : MonoBehaviour
         curScore.font = font;
         curScore.alignment = TextAlignment.Left;
         curScore.transform.position = new Vector3(-width/2 + 0.05f, 0.2f, 0.98f);
-        curScore.transform.Rotate(new Vector3(90, 00, 0));
+        curScore.transform.Rotate(new Vector3(90, 0, 0));
         curScore.transform.localScale = new Vector3(0.015f, 0.015f, 0.015f);
         scoreRend.material = font.material;
 
@@ -126,7 +126,7 @@ public class ComboBreaker : MonoBehaviour
         curMulti.font = font;
         curMulti.alignment = TextAlignment.Right;
         curMulti.transform.position = new Vector3(width/2 - 0.25f, 0.2f, 0.98f);
-        curMulti.transform.Rotate(new Vector3(90, 00, 0));
+        curMulti.transform.Rotate(new Vector3(90, 0, 0));
         curMulti.transform.localScale = new Vector3(0.015f, 0.015f, 0.015f);
         multiRend.material = font.material;
     }
@@ -195,17 +195,17 @@ public class ComboBreaker : MonoBehaviour
         rainbow.transform.localPosition = new Vector3(0, -1, 0);
         rainbow.transform.localEulerAngles = new Vector3(0, 0, 0);
         rainbow.transform.localScale =  new Vector3(width/10f, 1, height/10f);
-        Color colorr = rainbow.renderer.material.color;
-        colorr.a = 0;
-        rainbow.renderer.material.color = colorr;
+        Color color = rainbow.renderer.material.color;
+        color.a = 0;
+        rainbow.renderer.material.color = color;
 
         frost.renderer.material = Instantiate(Resources.Load("Frost")) as Material;
         frost.transform.localPosition = new Vector3(0, -1, 0);
         frost.transform.localEulerAngles = new Vector3(0, 0, 0);
         frost.transform.localScale = new Vector3(width / 10f, 1, height / 10f);
-        colorr = frost.renderer.material.color;
-        colorr.a = 0;
-        frost.renderer.material.color = colorr;
+        color = frost.renderer.material.color;
+        color.a = 0;
+        frost.renderer.material.color = color;
 
         exit = new Rect(width/2- 0.2f, -1f, 0.2f, 0.2f);
 
@@ -406,8 +406,8 @@ public class ComboBreaker : MonoBehaviour
             RaycastHit hit;
             Physics.Raycast(ray, out hit);
             Vector3 pos = ballon.plane.transform.localPosition;
-            Vector4 plane = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
-            if (checkCollision(hit.point, plane))
+            Vector4 area = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
+            if (checkCollision(hit.point, area))
             {
                 if (PlayerPrefs.HasKey("Music") && PlayerPrefs.GetInt("Music") == 1)
                 {
@@ -415,7 +415,7 @@ public class ComboBreaker : MonoBehaviour
                 }
                 Ballons.Remove(ballon);
                 Destroy(ballon.plane);
-                int score = 0;
+                int value = 0;
                 Ballon[] toUpdate = Ballons.ToArray();
                 if (ballon.color == 6)
                 {
@@ -460,53 +460,53 @@ public class ComboBreaker : MonoBehaviour
                 }
                 else if (ballon.color == curColor)//if Ballon is the current color
                 {
-                    score = multiValue / 5 + 1;
-                    scoreValue += score;
+                    value = multiValue / 5 + 1;
+                    scoreValue += value;
                     multiValue += 1;
                     totalBallonsPopped++;
-                    setupText(score.ToString(), pos, score > 0);
+                    setupText(value.ToString(), pos, value > 0);
                 }
                 else if (ballon.color >= 10)//if Ballon is special
                 {
                     if (ballon.color - 10 == curColor)
                     {
                         multiValue += 1;
-                        score = multiValue / 5 + 1;
-                        scoreValue += score;
+                        value = multiValue / 5 + 1;
+                        scoreValue += value;
                         totalBallonsPopped++;
-                        setupText(score.ToString(), pos, score > 0);
+                        setupText(value.ToString(), pos, value > 0);
                     }
                     else
                     {
-                        score = -1;
+                        value = -1;
                         scoreValue -= 1;
                         multiValue = 1;
                         comboValue++;
                         time += "X";
-                        setupText(score.ToString(), pos, score > 0);
+                        setupText(value.ToString(), pos, value > 0);
                     }
                     foreach (Ballon ball in toUpdate)
                     {
                     
                         if (ball.color == ballon.color - 10 || ball.color == ballon.color)
                         {
-                            score = 0;
+                            value = 0;
                             if (ball.color == curColor || ball.color - 10 == curColor)
                             {
                                 multiValue += 1;
-                                score = multiValue / 5 + 1;
-                                scoreValue += score;
+                                value = multiValue / 5 + 1;
+                                scoreValue += value;
                                 totalBallonsPopped++;
                             }
                             else
                             {
-                                score = -1;
+                                value = -1;
                                 scoreValue -=  1;
                                 multiValue = 1;
                                 comboValue++;
                                 time += "X";
                             }
-                            setupText(score.ToString(), ball.plane.transform.localPosition, score > 0);
+                            setupText(value.ToString(), ball.plane.transform.localPosition, value > 0);
                             Ballons.Remove(ball);
                             Destroy(ball.plane);
                         }
@@ -514,17 +514,16 @@ public class ComboBreaker : MonoBehaviour
                 }
                 else// if ball is wrong color 
                 {
-                    score = -1;
+                    value = -1;
                     scoreValue -= 1;
                     multiValue = 1;
                     comboValue++;
                     time += "X";
-                    setupText(score.ToString(), pos, score > 0);
+                    setupText(value.ToString(), pos, value > 0);
                 }
                 if (effect)
                 {
-                    UnityEngine.Object fish = Resources.Load("Effect");
-                    Instantiate(fish, pos, Quaternion.Euler(270f, 0, 0));
+                    Instantiate(Resources.Load("Effect"), pos, Quaternion.Euler(270f, 0, 0));
                 }
             }
         }
@@ -545,7 +544,7 @@ public class ComboBreaker : MonoBehaviour
             trans = new Vector3(0.1f, 0, 0);
         }
         tm.transform.position = position - trans;
-        tm.transform.Rotate(new Vector3(90, 00, 0));
+        tm.transform.Rotate(new Vector3(90, 0, 0));
         tm.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
         rend.material = font.material;// used to set Color at runtime
         if (!good)
@@ -636,8 +635,8 @@ public class ComboBreaker : MonoBehaviour
             if(state == gameState.pause)
             {
                 Vector3 pos = resumeBallon.transform.localPosition;
-                Vector4 plane = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
-                if (checkCollision(hit.point, plane))
+                Vector4 area = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
+                if (checkCollision(hit.point, area))
                 {
                     if (wasNewColor)
                     {
@@ -653,22 +652,22 @@ public class ComboBreaker : MonoBehaviour
                     exitBallon.renderer.enabled = false;
                 }
                  pos = replayBallon.transform.localPosition;
-                 plane = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
-                if (checkCollision(hit.point, plane))
+                 area = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
+                if (checkCollision(hit.point, area))
                 {
                     Application.LoadLevel("ComboBreaker");
                 }
                 pos = exitBallon.transform.localPosition;
-                plane = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
-                if (checkCollision(hit.point, plane))
+                area = new Vector4(pos.x - (0.3f / 2f), pos.x + (0.3f / 2f), pos.z - (0.3f / 2f), pos.z + (0.3f / 2f));
+                if (checkCollision(hit.point, area))
                 {
                     Application.LoadLevel("TitleScreen");
                 }
             }
             else
             {
-                Vector4 plane = new Vector4(exit.xMin, exit.xMax, exit.yMin, exit.yMax);
-                if (checkCollision(hit.point, plane))
+                Vector4 area = new Vector4(exit.xMin, exit.xMax, exit.yMin, exit.yMax);
+                if (checkCollision(hit.point, area))
                 {
                     if(state == gameState.newColor)
                     {
