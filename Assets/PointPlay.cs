@@ -146,14 +146,14 @@ public class PointPlay : MonoBehaviour
 
 		pop.loop = false;
 		if(PlayerPrefs.HasKey("Background")){
-			int i  = PlayerPrefs.GetInt("Background");
-			if(i==1){
+			int backGround = PlayerPrefs.GetInt("Background");
+			if(backGround==1){
 				plane.renderer.material = Instantiate(Resources.Load ("BackGround1")) as Material;
 			}
-			else if(i==2){
+			else if(backGround==2){
 				plane.renderer.material = Instantiate(Resources.Load ("BackNight")) as Material;
 			}
-			else if(i==3){
+			else if(backGround==3){
 				plane.renderer.material = Instantiate(Resources.Load ("BackSun")) as Material;
 			}
 		}
@@ -315,7 +315,7 @@ public class PointPlay : MonoBehaviour
 				bigBallon.transform.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
 				bigBallon.transform.position = new Vector3 (0f, 0.1f, -1.5f);
 				curColor = UnityEngine.Random.Range (0, 6);
-				bigBallon.renderer.material = Instantiate (mats[curColor] as Object)as Material;
+				bigBallon.renderer.material = Instantiate (mats[curColor])as Material;
 				scoreRend.material.color = colors [curColor];
 				multiRend.material.color = colors [curColor];
 			} else {
@@ -383,8 +383,8 @@ public class PointPlay : MonoBehaviour
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hit;
 			Physics.Raycast (ray, out hit);
-			Vector3 ballonPostion = ballon.plane.transform.localPosition;
-			Vector4 ballonArea = new Vector4 (ballonPostion.x - 0.15f, ballonPostion.x + 0.15f, ballonPostion.z - 0.15f, ballonPostion.z + 0.15f);
+			Vector3 ballonPosition = ballon.plane.transform.localPosition;
+			Vector4 ballonArea = new Vector4 (ballonPosition.x - 0.15f, ballonPosition.x + 0.15f, ballonPosition.z - 0.15f, ballonPosition.z + 0.15f);
 			if (checkCollision (hit.point, ballonArea)) {
 				if (PlayerPrefs.HasKey("Music")){
 					if(PlayerPrefs.GetInt("Music")==1){
@@ -393,16 +393,16 @@ public class PointPlay : MonoBehaviour
 				}
 				Ballons.Remove (ballon);
 				Destroy (ballon.plane);
-				int i = 0;
+				int value = 0;
 				Ballon[] tempBallons = Ballons.ToArray();
 				if(ballon.color == 6){
 					Frost = true;
 					FrostTime = new System.TimeSpan(0,0,0,10);
 				}
 				else if(ballon.color == 7){
-					foreach ( Ballon yBallon in tempBallons){
-						yBallon.plane.renderer.material = mats[curColor];
-						yBallon.color = curColor;
+					foreach ( Ballon ball in tempBallons){
+						ball.plane.renderer.material = mats[curColor];
+						ball.color = curColor;
 					}
 					Rainbow = true;
 					RainbowTime = new System.TimeSpan(0,0,0,5);
@@ -426,51 +426,50 @@ public class PointPlay : MonoBehaviour
 					ScoreTime = new System.TimeSpan(0,0,0,1);
 				}
 				else if (ballon.color == curColor) { // correct color for once currentColor check
-					i = multiValue;
+					value = multiValue;
 					multiValue++;
 					totalBallonsPopped++;
-					setupText (i.ToString (), ballonPostion, (i > 0 ? true : false));
+					setupText (value.ToString (), ballonPosition, value > 0);
 				} 
 				else if(ballon.color >= 10){
 					if(ballon.color %10 == curColor){ // check to see if it is its complimentary color
 						multiValue++;
-						i = multiValue;
+						value = multiValue;
 						totalBallonsPopped++;
-						setupText (i.ToString (), ballonPostion, (i > 0 ? true : false));
+						setupText (value.ToString (), ballonPosition, value > 0);
 					}
 					else{
 						multiValue = 1; 
-						setupText (i.ToString (), ballonPostion, (i > 0 ? true : false));
+						setupText (value.ToString (), ballonPosition, value > 0);
 					}
-					foreach(Ballon nBallon in tempBallons){
-						if(nBallon.color == ballon.color%10 || nBallon.color == ballon.color){
-							i = 0;
-							if( nBallon.color == curColor || nBallon.color %10 == curColor){
+					foreach(Ballon ball in tempBallons){
+						if(ball.color == ballon.color%10 || ball.color == ballon.color){
+							value = 0;
+							if( ball.color == curColor || ball.color %10 == curColor){
 								multiValue++;
-								i = multiValue;
+								value = multiValue;
 								totalBallonsPopped++;
 							}
 							else{
 								multiValue = 1; 
 							}
-							setupText (i.ToString (), nBallon.plane.transform.localPosition, (i > 0 ? true : false));
-							Ballons.Remove (nBallon);
-							Destroy (nBallon.plane);
+							setupText (value.ToString (), ball.plane.transform.localPosition, value > 0);
+							Ballons.Remove (ball);
+							Destroy (ball.plane);
 						}
 					}
 				}
 				else {
-					i = -1;
+					value = -1;
 					multiValue = 1;
-					setupText (i.ToString (), ballonPostion, (i > 0 ? true : false));
+					setupText (value.ToString (), ballonPosition, value > 0);
 				}
 				if (maxMultiValue < multiValue) {
 					maxMultiValue = multiValue;
 				}
 				scoreValue = maxMultiValue;
 				if(effect){
-					var go = Resources.Load("Effect");
-					Instantiate(go, ballonPostion, Quaternion.Euler(new Vector3(270,0,0)));
+					Instantiate(Resources.Load("Effect"), ballonPosition, Quaternion.Euler(new Vector3(270,0,0)));
 				}
 			}
 		}
@@ -497,8 +496,7 @@ public class PointPlay : MonoBehaviour
 		if (!good) {
 			mesh.material.color = colors [4];
 		}
-		ScoreText scoretext = new ScoreText (scoreText, new System.TimeSpan (0, 0, 2));
-		texts.Add (scoretext);
+		texts.Add (new ScoreText (scoreText, new System.TimeSpan (0, 0, 2)));
 	}
 
 
@@ -524,7 +522,7 @@ public class PointPlay : MonoBehaviour
 				rand = UnityEngine.Random.Range(6,10);
 			}
 		}
-		go.renderer.material = Instantiate(mats[rand]as Object)as Material;
+		go.renderer.material = Instantiate(mats[rand])as Material;
 		Ballon ballon = new Ballon (go, rand);
 		Ballons.Add (ballon);                                                            
 		System.GC.Collect ();
