@@ -56,62 +56,61 @@ public partial class MainMenu : MonoBehaviour {
 		{
 			effect = PlayerPrefs.GetInt("TotalBal") > 1000;
 		}
-		GameObject temp = GameObject.CreatePrimitive(PrimitiveType.Plane)as GameObject;
+		GameObject temp = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		temp.transform.localScale = new Vector3(0.03f, 0.03f, 0.03f);
 		temp.transform.position = new Vector3(-0.4f,0,0.75f);
 		temp.renderer.material = Resources.Load("LetterBallon/Bballon")as Material;
 		ballons.Add(temp);
-		temp = GameObject.CreatePrimitive(PrimitiveType.Plane)as GameObject;
+		temp = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		temp.transform.localScale = new Vector3(0.03f, 0.03f, 0.03f);
 		temp.transform.position = new Vector3(-0.24f,0,0.75f);
 		temp.renderer.material = Resources.Load("LetterBallon/Aballon")as Material;
 		ballons.Add(temp);
-		temp = GameObject.CreatePrimitive(PrimitiveType.Plane)as GameObject;
+		temp = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		temp.transform.localScale = new Vector3(0.03f, 0.03f, 0.03f);
 		temp.transform.position = new Vector3(-0.08f,0,0.75f);
 		temp.renderer.material = Resources.Load("LetterBallon/Wballon")as Material;
 		ballons.Add(temp);
-		temp = GameObject.CreatePrimitive(PrimitiveType.Plane)as GameObject;
+		temp = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		temp.transform.localScale = new Vector3(0.03f, 0.03f, 0.03f);
 		temp.transform.position = new Vector3(0.08f,0,0.75f);
 		temp.renderer.material = Resources.Load("LetterBallon/Oballon1")as Material;
 		ballons.Add(temp);
-		temp = GameObject.CreatePrimitive(PrimitiveType.Plane)as GameObject;
+		temp = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		temp.transform.localScale = new Vector3(0.03f, 0.03f, 0.03f);
 		temp.transform.position = new Vector3(0.24f,0,0.75f);
 		temp.renderer.material = Resources.Load("LetterBallon/Oballon2")as Material;
 		ballons.Add(temp);
-		temp = GameObject.CreatePrimitive(PrimitiveType.Plane)as GameObject;
+		temp = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		temp.transform.localScale = new Vector3(0.03f, 0.03f, 0.03f);
 		temp.transform.position = new Vector3(0.4f,0,0.75f);
 		temp.renderer.material = Resources.Load("LetterBallon/Nballon")as Material;
 		ballons.Add(temp);
-		temp = GameObject.CreatePrimitive(PrimitiveType.Plane)as GameObject;
+		temp = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		temp.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
 		temp.transform.position = new Vector3(screen_x/2 - 0.1f,0,-0.9f);
 		temp.renderer.material = Resources.Load("noBallon")as Material;
-		GameObject temp2 = GameObject.CreatePrimitive(PrimitiveType.Plane)as GameObject;
-		temp2.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
-		temp2.transform.position = new Vector3(screen_x/2 - 0.25f,0,-0.9f);
+		musicIcon = GameObject.CreatePrimitive(PrimitiveType.Plane);
+		musicIcon.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
+		musicIcon.transform.position = new Vector3(screen_x/2 - 0.25f,0,-0.9f);
 		if(PlayerPrefs.HasKey("Music"))
 		{
 			if(PlayerPrefs.GetInt("Music") == 1)
 			{
-				temp2.renderer.material = Resources.Load("musicOn")as Material;
+				musicIcon.renderer.material = Resources.Load("musicOn")as Material;
 			}
 			else
 			{
-				temp2.renderer.material = Resources.Load("musicOff")as Material;
+				musicIcon.renderer.material = Resources.Load("musicOff")as Material;
 			}
 		}
 		else
 		{
 			PlayerPrefs.SetInt("Music", 1);
-			temp2.renderer.material = Resources.Load("musicOn")as Material;
+			musicIcon.renderer.material = Resources.Load("musicOn")as Material;
 		}
 		if (!PlayerPrefs.HasKey("Tutorial"))
 				PlayerPrefs.SetInt("Tutorial", 1);
-		musicIcon = temp2;
 		PlayArea = new Rect(-screen_x/3, 0.3f-screen_y/14,screen_x/1.5f, screen_y/7);
 		Score = new Rect(-screen_x/3, -screen_y/14,screen_x/1.5f, screen_y/7);
 		Unlocks = new Rect(-screen_x/2.2f, -0.35f-screen_y/14,screen_x/1.1f, screen_y/7);
@@ -125,7 +124,6 @@ public partial class MainMenu : MonoBehaviour {
 	}
 	public void Update ()
 	{
-		bool yes = true;
 		timeOnScreen += Time.deltaTime;
 		if(state == 0)
 		{
@@ -144,7 +142,7 @@ public partial class MainMenu : MonoBehaviour {
 					this.BackGround.renderer.material = (Material)Resources.Load("GameSelection");
 					Logo.renderer.active = false;
 					musicIcon.renderer.active = false;
-					for(int i = 0; i < 6; ++i)
+					for(int i = 0; i < ballons.Count; ++i)
 						ballons[i].renderer.active = false;
 				}
 					
@@ -263,7 +261,7 @@ public partial class MainMenu : MonoBehaviour {
 				{
 					state = 0;
 					this.BackGround.renderer.material = (Material)Resources.Load("mockup1");
-					for(int i = 0; i < 6; ++i)
+					for(int i = 0; i < ballons.Count; ++i)
 						ballons[i].renderer.active = true;
 					Logo.renderer.active = true;
 					musicIcon.renderer.active = true;
@@ -309,7 +307,7 @@ public partial class MainMenu : MonoBehaviour {
 					musicIcon.renderer.material = Resources.Load("musicOn")as Material;
 				}
 			}
-			for(int i = 0; i < 6; ++i)
+			for(int i = 0; i < ballons.Count; ++i)
 			{
 				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 				hit = new RaycastHit();
@@ -323,8 +321,7 @@ public partial class MainMenu : MonoBehaviour {
 				{
 					if(ballons[i].renderer.enabled == true && ballons[i].renderer.active == true && effect)
 					{
-						UnityEngine.Object testObject = Resources.Load("Effect");
-						Instantiate(testObject, loc, Quaternion.Euler(270,0,0));
+						Instantiate(Resources.Load("Effect"), loc, Quaternion.Euler(270,0,0));
 					}
 					if(PlayerPrefs.HasKey("Music") && PlayerPrefs.GetInt("Music") == 1)
 						PopAudioSource.Play();
@@ -332,7 +329,7 @@ public partial class MainMenu : MonoBehaviour {
 				}
 			}
 		}
-		for(int i = 0; i < 6; ++i)
+		for(int i = 0; i < ballons.Count; ++i)
 		{
 			Vector3 temp = new Vector3(0,0,(0.05f * Time.deltaTime));
 			temp *= dir;
@@ -344,8 +341,8 @@ public partial class MainMenu : MonoBehaviour {
 		{
 			curTime = 0;
 			dir *= -1;
-			for(int i = 0; i < 6; ++i)
-				ballons[i].renderer.enabled = yes;
+			for(int i = 0; i < ballons.Count; ++i)
+				ballons[i].renderer.enabled = true;
 		}
 	}
 	public bool checkCollision (Vector3 hit, Vector4 plane)
