@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class MusicPlayer : MonoBehaviour 
 {
 	List<AudioClip> songs;
-	AudioSource conSong;
+	AudioSource songSource;
 	int lastSong;
 
 	static bool First = true;
@@ -21,13 +21,13 @@ public class MusicPlayer : MonoBehaviour
 			songs.Add(Resources.Load("Music/lasting-memoriese") as AudioClip);
 			songs.Add(Resources.Load("Music/the-secret-place") as AudioClip);
 	
-			conSong = gameObject.AddComponent("AudioSource") as AudioSource;
+			songSource = gameObject.AddComponent("AudioSource") as AudioSource;
 		
 			lastSong = Random.Range(0,songs.Count);
-			conSong.clip = songs[lastSong];
-			conSong.loop = false;
-			conSong.Play();
-			DontDestroyOnLoad(conSong);
+			songSource.clip = songs[lastSong];
+			songSource.loop = false;
+			songSource.Play();
+			DontDestroyOnLoad(songSource);
 		}
 		else
 		{
@@ -41,7 +41,7 @@ public class MusicPlayer : MonoBehaviour
 		{
 			if(PlayerPrefs.GetInt("Music") == 1)
 			{
-				if(!conSong.isPlaying)
+				if(!songSource.isPlaying)
 				{
 					int newSong = Random.Range(0,songs.Count);
 					while(lastSong == newSong)
@@ -49,14 +49,14 @@ public class MusicPlayer : MonoBehaviour
 						newSong = Random.Range(0,songs.Count);
 					}
 					lastSong = newSong;
-					conSong.clip = songs[lastSong];
-					conSong.loop = false;
-					conSong.Play();
+					songSource.clip = songs[lastSong];
+					songSource.loop = false;
+					songSource.Play();
 				}
 			}
 			else
 			{
-				conSong.Stop();
+				songSource.Stop();
 			}
 		}
 	}

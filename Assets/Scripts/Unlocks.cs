@@ -212,7 +212,7 @@ public class Unlocks : MonoBehaviour
         }
 
         //Letterballon
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < ballons.Count; i++)
         {
             Vector3 temp1 = new Vector3(0f, 0f, 0.05f) * Time.deltaTime;
             temp1 *= dir;

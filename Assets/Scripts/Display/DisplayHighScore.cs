@@ -301,7 +301,7 @@ public class DisplayHighScore : MonoBehaviour
 				Application.LoadLevel("TitleScreen");
 			}
 		}
-		for(int i = 0; i < 6; ++ i)
+		for(int i = 0; i < ballons.Count; ++ i)
 		{
 			Vector3 newPos = new Vector3(0, 0, 0.05f * Time.deltaTime);
 			newPos *= dir;

@@ -74,7 +74,7 @@ public class DisplayScore : MonoBehaviour
 
 		numScore = PlayerPrefs.GetInt(MR);
 
-		lastScore = PlayerPrefs.GetInt(PlayerPrefs.GetString("MR") + (numScore - 1).ToString()).ToString();
+		lastScore = PlayerPrefs.GetInt(MR + (numScore - 1).ToString()).ToString();
 
 		GameObject Score = new GameObject();
 		TextMesh textMesh = Score.AddComponent("TextMesh") as TextMesh;
@@ -100,10 +100,10 @@ public class DisplayScore : MonoBehaviour
 		List<string> Good = new List<string> ();
 		Good.Add ("GoodWork");
 		Good.Add ("WellDone");
-		GameObject Times = GameObject.CreatePrimitive(PrimitiveType.Plane);
-		Times.transform.localScale = new Vector3(0.06f * scaler, 0.05f,0.05f);
-		Times.transform.position = new Vector3(0, 0.2f, 0);
-		Times.renderer.material = Resources.Load(Good[Random.Range(0,2)]) as Material;
+		GameObject praise = GameObject.CreatePrimitive(PrimitiveType.Plane);
+		praise.transform.localScale = new Vector3(0.06f * scaler, 0.05f,0.05f);
+		praise.transform.position = new Vector3(0, 0.2f, 0);
+		praise.renderer.material = Resources.Load(Good[Random.Range(0,Good.Count)]) as Material;
 	}
 	
 	// Update is called once per frame

@@ -13,8 +13,8 @@ public class Extras : MonoBehaviour
 
 	int state;
 
-	GameObject ballon1;
-	GameObject ballon2;
+	GameObject tutorialBallon;
+	GameObject musicBallon;
 	// Use this for initialization
 	void Start () 
 	{
@@ -30,23 +30,23 @@ public class Extras : MonoBehaviour
 		FaceBook = new Rect( -scaler * 0.20f, -0.8f - quadSize * 0.1f, scaler * 0.2f, quadSize * 0.33f);
 		Twitter = new Rect( scaler * 0.05f, -0.8f - quadSize * 0.1f, scaler * 0.4f, quadSize * 0.33f);
 
-		ballon1 = GameObject.CreatePrimitive(PrimitiveType.Plane);
-		ballon1.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
-		ballon1.transform.position = new Vector3(0.4f ,0.2f, 0.50f);
-		ballon1.renderer.material = Resources.Load("Resume") as Material;
+		tutorialBallon = GameObject.CreatePrimitive(PrimitiveType.Plane);
+		tutorialBallon.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
+		tutorialBallon.transform.position = new Vector3(0.4f ,0.2f, 0.50f);
+		tutorialBallon.renderer.material = Resources.Load("Resume") as Material;
 
-		ballon2 = GameObject.CreatePrimitive(PrimitiveType.Plane);
-		ballon2.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
-		ballon2.transform.position = new Vector3(0.4f ,0.2f, 0.23f);
-		ballon2.renderer.material = Resources.Load("Resume") as Material;
+		musicBallon = GameObject.CreatePrimitive(PrimitiveType.Plane);
+		musicBallon.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
+		musicBallon.transform.position = new Vector3(0.4f ,0.2f, 0.23f);
+		musicBallon.renderer.material = Resources.Load("Resume") as Material;
 
 		if(PlayerPrefs.HasKey("Music") && PlayerPrefs.GetInt("Music") == 0)
 		{
-			ballon2.renderer.material = Resources.Load("Exit") as Material;
+			musicBallon.renderer.material = Resources.Load("Exit") as Material;
 		}
 		if(PlayerPrefs.HasKey("Tutorial") && PlayerPrefs.GetInt("Tutorial") == 0)
 		{
-			ballon1.renderer.material = Resources.Load("Exit") as Material;
+			tutorialBallon.renderer.material = Resources.Load("Exit") as Material;
 		}
 	}
 	void Update ()
@@ -67,8 +67,8 @@ public class Extras : MonoBehaviour
 				{
 					BackGround.renderer.material = Resources.Load("extras") as Material;
 					state = 0;
-					ballon1.renderer.enabled = true;
-					ballon2.renderer.enabled = true;
+					tutorialBallon.renderer.enabled = true;
+					musicBallon.renderer.enabled = true;
 				}
 			}	
 			if(state == 0)
@@ -78,16 +78,16 @@ public class Extras : MonoBehaviour
 				{
 					BackGround.renderer.material = Resources.Load("About") as Material;
 					state = 1;
-					ballon1.renderer.enabled = false;
-					ballon2.renderer.enabled = false;
+					tutorialBallon.renderer.enabled = false;
+					musicBallon.renderer.enabled = false;
 				}
 				spot = new Vector4(credits.xMin, credits.xMax, credits.yMin, credits.yMax);
 				if(checkCollision(myHit.point, spot))
 				{
 					BackGround.renderer.material = Resources.Load("Credit") as Material;
 					state = 2;
-					ballon1.renderer.enabled = false;
-					ballon2.renderer.enabled = false;
+					tutorialBallon.renderer.enabled = false;
+					musicBallon.renderer.enabled = false;
 				}
 				spot = new Vector4(FaceBook.xMin, FaceBook.xMax, FaceBook.yMin, FaceBook.yMax);
 				if(checkCollision(myHit.point, spot))
@@ -99,7 +99,7 @@ public class Extras : MonoBehaviour
 				{
 					Application.OpenURL("https://twitter.com/ExampleStudio");
 				}	
-				Vector3 pos = ballon1.transform.localPosition;
+				Vector3 pos = tutorialBallon.transform.localPosition;
 				Vector4 ballonSpot = new Vector4(pos.x - 0.15f , pos.x + 0.15f , pos.z - 0.15f , pos.z + 0.15f);
 				if(checkCollision(myHit.point, ballonSpot))
 				{
@@ -107,16 +107,16 @@ public class Extras : MonoBehaviour
 					{
 						PlayerPrefs.DeleteKey("Tutorial");
 						PlayerPrefs.SetInt("Tutorial", 0);
-						ballon1.renderer.material = Resources.Load("Exit") as Material;
+						tutorialBallon.renderer.material = Resources.Load("Exit") as Material;
 					}
 					else
 					{
 						PlayerPrefs.DeleteKey("Tutorial");
 						PlayerPrefs.SetInt("Tutorial", 1);
-						ballon1.renderer.material = Resources.Load("Resume") as Material;
+						tutorialBallon.renderer.material = Resources.Load("Resume") as Material;
 					}
 				}
-				pos = ballon2.transform.localPosition;
+				pos = musicBallon.transform.localPosition;
 				ballonSpot = new Vector4(pos.x - 0.15f , pos.x + 0.15f , pos.z - 0.15f , pos.z + 0.15f);
 				if(checkCollision(myHit.point, ballonSpot))
 				{
@@ -124,13 +124,13 @@ public class Extras : MonoBehaviour
 					{
 						PlayerPrefs.DeleteKey("Music");
 						PlayerPrefs.SetInt("Music", 0);
-						ballon2.renderer.material = Resources.Load("Exit") as Material;
+						musicBallon.renderer.material = Resources.Load("Exit") as Material;
 					}
 					else
 					{
 						PlayerPrefs.DeleteKey("Music");
 						PlayerPrefs.SetInt("Music", 1);
-						ballon2.renderer.material = Resources.Load("Resume") as Material;
+						musicBallon.renderer.material = Resources.Load("Resume") as Material;
 					}
 				}
 			}
