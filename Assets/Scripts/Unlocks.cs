@@ -183,8 +183,8 @@ public class Unlocks : MonoBehaviour
                 Application.LoadLevel("TitleScreen");
             }
 
-            Vector3 offset = UnlockF.transform.localPosition;
-            temp = new Vector4(offset.x - 0.1f, offset.x + 0.1f, offset.z - 0.1f, offset.z + 0.1f);
+            Vector3 pos = UnlockF.transform.localPosition;
+            temp = new Vector4(pos.x - 0.1f, pos.x + 0.1f, pos.z - 0.1f, pos.z + 0.1f);
 
             if (checkCollision(hit.point, temp))
             {
