@@ -242,7 +242,7 @@ public class BawoonBurst : MonoBehaviour {
 			if(countDown.Milliseconds <= 0)
 			{
 				createBallon();
-				countDown = new System.TimeSpan(0, 0, 0, 0, 400 - (multiValue * 5));
+				countDown = new System.TimeSpan(0, 0, 0, 0, Mathf.Max(100, 400 - (multiValue * 5)));
 
 			}else
 				countDown -= System.TimeSpan.FromSeconds(Time.deltaTime);
@@ -369,7 +369,7 @@ public class BawoonBurst : MonoBehaviour {
 
 	void checkForCollision(Ballon ballon){
 		
-		if(Input.GetMouseButtonDown(0)){
+		if(Input.GetMouseButtonDown(0) && Ballons.Contains(ballon)){
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			Physics.Raycast(ray, out hit);
@@ -528,7 +528,7 @@ public class BawoonBurst : MonoBehaviour {
 			}
 		}
 
-		balloon.renderer.material = Instantiate(mats[randNum]) as Material;
+		balloon.renderer.material = mats[randNum];
 
 		//add to list
 		Ballon ballon = new Ballon(balloon,randNum);

@@ -263,7 +263,7 @@ public class PointPlay : MonoBehaviour
 			// new ballons
 			if (countDown.Milliseconds <= 0) {
 				createBallon ();
-				countDown = new System.TimeSpan (0, 0, 0, 0, (400 - (multiValue * 5)));
+				countDown = new System.TimeSpan (0, 0, 0, 0, Mathf.Max(100, 400 - (multiValue * 5)));
 			} else {
 				countDown -= System.TimeSpan.FromSeconds (Time.deltaTime);
 			}
@@ -379,7 +379,7 @@ public class PointPlay : MonoBehaviour
 	/// Collision Detection with ballons
 	void checkForCollision (Ballon ballon)
 	{
-		if (Input.GetMouseButtonDown (0)) {
+		if (Input.GetMouseButtonDown (0) && Ballons.Contains (ballon)) {
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hit;
 			Physics.Raycast (ray, out hit);
@@ -522,7 +522,7 @@ public class PointPlay : MonoBehaviour
 				rand = UnityEngine.Random.Range(6,10);
 			}
 		}
-		go.renderer.material = Instantiate(mats[rand])as Material;
+		go.renderer.material = mats[rand];
 		Ballon ballon = new Ballon (go, rand);
 		Ballons.Add (ballon);                                                            
 		System.GC.Collect ();

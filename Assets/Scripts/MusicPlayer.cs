@@ -32,6 +32,7 @@ public class MusicPlayer : MonoBehaviour
 		else
 		{
 			Destroy(gameObject);
+			enabled = false;
 		}
 	}
 	// Update is called once per frame

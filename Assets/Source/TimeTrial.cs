@@ -212,7 +212,7 @@ public class TimeTrial : MonoBehaviour {
 			updateGUI();
 			if(countDown.Milliseconds <= 0){ //creates new ballon
 				createBallon();
-				countDown = new TimeSpan(0, 0, 0, 0, (400 -(multiValue*5)));//makes faster
+				countDown = new TimeSpan(0, 0, 0, 0, Mathf.Max(100, 400 -(multiValue*5)));//makes faster
 			}
 			else{
 				countDown -= TimeSpan.FromSeconds(Time.deltaTime);
@@ -311,7 +311,7 @@ public class TimeTrial : MonoBehaviour {
 		}
 	}
 	void checkForCollision(Ballon ballon){ //checks for ballon collision
-		if (Input.GetMouseButtonDown(0)) {
+		if (Input.GetMouseButtonDown(0) && Ballons.Contains(ballon)) {
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			Physics.Raycast(ray, out hit);
@@ -452,7 +452,7 @@ public class TimeTrial : MonoBehaviour {
 				randNum = UnityEngine.Random.Range(6,10);
 			}
 		}
-		balloon.renderer.material= Instantiate(mats[randNum]) as Material;
+		balloon.renderer.material= mats[randNum];
 		Ballon b = new Ballon(balloon,randNum);
 		Ballons.Add(b);
 		GC.Collect();

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static string pending;
 		public static bool quit;
 
-		// Start once on each behaviour not yet started, then Update on each live one; a load at the end.
+		// Start once on each enabled behaviour not yet started, then Update on each live one; a load at the end.
 		public static void Frame(bool click, Vector3 pixel)
 		{
 			Input.down = click;
@@ -54,7 +54,7 @@ namespace UnityEngine
 
 		static bool Live(MonoBehaviour behaviour)
 		{
-			return behaviour.gameObject.active && objects.Contains(behaviour.gameObject);
+			return behaviour.enabled && behaviour.gameObject.active && objects.Contains(behaviour.gameObject);
 		}
 
 		static void Call(MonoBehaviour behaviour, string message)

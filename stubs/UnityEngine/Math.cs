@@ -177,6 +177,11 @@ namespace UnityEngine
 		{
 			return (float)Math.Tan(f);
 		}
+
+		public static int Max(int a, int b)
+		{
+			return Math.Max(a, b);
+		}
 	}
 
 	public enum PrimitiveType { Sphere, Cube, Plane, Quad }

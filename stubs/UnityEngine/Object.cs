@@ -109,6 +109,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Component
 	{
 		public bool started;
+		public bool enabled = true;
 	}
 
 	public class Transform : Component

@@ -272,7 +272,7 @@ public class ComboBreaker : MonoBehaviour
 			if (countDown.Milliseconds <= 0)//everty so many timespan create new ballon
 			{
 				createBallon();
-				countDown = new System.TimeSpan(0,0, 0, 0, 400 - (multiValue* 5));
+				countDown = new System.TimeSpan(0,0, 0, 0, Mathf.Max(100, 400 - (multiValue* 5)));
 			}
 			else 
 			{
@@ -360,7 +360,7 @@ public class ComboBreaker : MonoBehaviour
 		scoreText.mesh.renderer.material.color = color;
 
 		scoreText.age -= System.TimeSpan.FromSeconds (Time.deltaTime);
-		if (scoreText.age.Milliseconds <= 0)
+		if (scoreText.age.TotalMilliseconds <= 0)
 		{
 			
 			Destroy(scoreText.mesh.gameObject);
@@ -400,7 +400,7 @@ public class ComboBreaker : MonoBehaviour
 
     private void checkForCollision(Ballon ballon)
     {
-        if (Input.GetMouseButtonDown(0))
+        if (Input.GetMouseButtonDown(0) && Ballons.Contains(ballon))
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
@@ -578,7 +578,7 @@ public class ComboBreaker : MonoBehaviour
                 random = UnityEngine.Random.Range(6, 10);
             }
 		}
-        go.renderer.material = Instantiate(mats[random]) as Material;
+        go.renderer.material = mats[random];
         
         Ballon ball = new Ballon(go, random);
         Ballons.Add(ball);
