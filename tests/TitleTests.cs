@@ -155,13 +155,14 @@ public class TitleTests
 	}
 
 	[Theory]
-	[InlineData(1000, 0)]
-	[InlineData(1001, 1)]
-	public void LetterBalloonPopIsSilentWithTheMusicOffAndShowsTheEffectPastAThousand(int total, int effects)
+	[InlineData(0, 0)]
+	[InlineData(1, 1)]
+	public void LetterBalloonPopIsSilentWithTheMusicOffAndShowsTheEffectWithFireworksOn(int fireworks, int effects)
 	{
 		Game.Fresh();
 		PlayerPrefs.SetInt("Music", 0);
-		PlayerPrefs.SetInt("TotalBal", total);
+		PlayerPrefs.SetInt("TotalBal", 1000);
+		PlayerPrefs.SetInt("Fireworks", fireworks);
 		Game.Open("TitleScreen");
 		Player.Wait(1);
 		GameObject balloon = Game.Shown("LetterBallon/Nballon")[0];

@@ -52,9 +52,9 @@ public partial class MainMenu : MonoBehaviour {
 		if(!PlayerPrefs.HasKey("MR")) PlayerPrefs.SetString("MR", "BB");
 		float screen_x = 2 * (master_screen_x/master_screen_y);
 		float screen_y = 2;
-		if(PlayerPrefs.HasKey("TotalBal"))
+		if(PlayerPrefs.HasKey("Fireworks"))
 		{
-			effect = PlayerPrefs.GetInt("TotalBal") > 1000;
+			effect = PlayerPrefs.GetInt("Fireworks") == 1;
 		}
 		GameObject temp = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		temp.transform.localScale = new Vector3(0.03f, 0.03f, 0.03f);
@@ -323,7 +323,7 @@ public partial class MainMenu : MonoBehaviour {
 					{
 						Instantiate(Resources.Load("Effect"), loc, Quaternion.Euler(270,0,0));
 					}
-					if(PlayerPrefs.HasKey("Music") && PlayerPrefs.GetInt("Music") == 1)
+					if(ballons[i].renderer.enabled == true && ballons[i].renderer.active == true && PlayerPrefs.HasKey("Music") && PlayerPrefs.GetInt("Music") == 1)
 						PopAudioSource.Play();
 					ballons[i].renderer.enabled = false;
 				}
